@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ObjectLink : MonoBehaviour {
+	public GameObject[] _object;
+
+}
