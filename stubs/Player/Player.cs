@@ -77,7 +77,9 @@ public static class Player
 				foreach (object _result in Runtime.Send(_target, _words[2], _value, _words.Length > 3, true)) Console.WriteLine(_result);
 				break;
 			case "show":
-				foreach (GameObject o in Runtime._objects.Where(o => _name == null ? o.transform.parent == null : o.name == _name).Take(_name == null ? int.MaxValue : 1)) Show(o, "");
+				// NAME: the active object of that name, else an inactive one.
+				GameObject _shown = _name == null ? null : GameObject.Find(_name) ?? Runtime._objects.FirstOrDefault(o => o.name == _name);
+				foreach (GameObject o in _name == null ? Runtime._objects.Where(o => o.transform.parent == null).ToList() : Enumerable.Repeat(_shown, _shown == null ? 0 : 1)) Show(o, "");
 				break;
 			case "quit":
 				Runtime.Focus(false);
