@@ -13,11 +13,11 @@ public static class Player
 		int _prefs = Array.IndexOf(args, "--prefs");
 		Launch(_prefs < 0 ? "PlayerPrefs.txt" : args[_prefs + 1], _language < 0 ? "English" : args[_language + 1]);
 
-		string _line;
 		while (true)
 		{
 			if (!Console.IsInputRedirected) Console.Write("> ");
-			if ((_line = Console.ReadLine()) == null || !Command(_line)) break;
+			// At the end of input it quits.
+			if (!Command(Console.ReadLine() ?? "quit")) break;
 		}
 	}
 

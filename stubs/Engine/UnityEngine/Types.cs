@@ -63,7 +63,7 @@ namespace UnityEngine
 
 	public enum RuntimePlatform { Android }
 
-	public enum SystemLanguage { English, Korean, Japanese, Spanish, Italian, German, French, Portuguese, ChineseTraditional, Russian, Finnish, Czech, Dutch, Swedish }
+	public enum SystemLanguage { English, Korean, Japanese, Spanish, Italian, German, French, Portuguese, ChineseTraditional, Russian, Finnish, Czech, Dutch }
 
 	public static class Application
 	{
