@@ -54,10 +54,12 @@ public sealed class Game : IDisposable
 
 	public static string Text(string parent, string name) { return Child(parent, name).GetComponent<UILabel>().text; }
 
-	// A text of the language table that the game ships.
+	// The language table that the game ships, read once.
+	static readonly XElement _table = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "LanguageData.xml")).Root;
+
 	public static string Table(string id, string language = "English")
 	{
-		return XDocument.Load(Path.Combine(AppContext.BaseDirectory, "LanguageData.xml")).Root.Element(id).Attribute(language).Value;
+		return _table.Element(id).Attribute(language).Value;
 	}
 
 	public static float X(string name) { return Obj(name).transform.localPosition.x; }
