@@ -317,7 +317,7 @@ public class AchieveMgr : MonoBehaviour
 				}
 				if(_get == 0)
 				{
-					_lbL.text = "KKKKK";
+					CheckAchieveData(0, _myLevel);	// Makes the reached ones claimable.
 				}
 			}
 			else if(_myLevel < _guideAchieveA[i])
@@ -357,6 +357,10 @@ public class AchieveMgr : MonoBehaviour
 					_bnAchieveBGroup[j].GetComponent<UISprite>().color = new Color (0.7f, 0.7f, 0.7f);
 					_bnAchieveBGroup[j].GetComponent<ObjectLink>()._object[3].SetActive(false);	// Achieve B New (X)
 				}
+				if(_get == 0)
+				{
+					CheckAchieveData(1, j);
+				}
 			}
 			else if(_getBuiLv <= 0)
 			{
@@ -394,6 +398,10 @@ public class AchieveMgr : MonoBehaviour
 					_bnAchieveCGroup[k].GetComponent<BoxCollider>().enabled = false;
 					_bnAchieveCGroup[k].GetComponent<UISprite>().color = new Color (0.7f, 0.7f, 0.7f);
 					_bnAchieveCGroup[k].GetComponent<ObjectLink>()._object[3].SetActive(false);	// Achieve C New (X)
+				}
+				if(_get == 0)
+				{
+					CheckAchieveData(2, k);
 				}
 			}
 			else if(_getKdLv <= 0)

@@ -25,6 +25,7 @@ public class BN_SendMessageLoop : MonoBehaviour
 		{
 			_pressToggle = false;
 			_isFirst = false;
+			StopAllCoroutines();	// Stops the loop still waiting its delay.
 		}
 		else if (!_pressToggle) // 첫번 째 터치
 		{			

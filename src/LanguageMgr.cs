@@ -14,4 +14,8 @@ public class LanguageMgr : MonoBehaviour {
 		_uiLabel.text = LanguageDataLoad._languageDataLoad._languageDb[ _textId ];
 	}
 
+	void OnDestroy() {
+		LanguageDataLoad._languageChange -= ChangeLanguage;
+	}
+
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 using static Game;
@@ -65,6 +66,10 @@ public class JobTests
 			g.Launch().Run("wait 2");
 			Assert.Equal(Table("TRANS_8", "Japanese"), Text("Building0", "Label_Name"));
 			Assert.Equal(Table("TRANS_24", "Japanese"), Text("Bn_TabMove_B", "Label"));
+
+			// Leaving the scene lets go of its labels.
+			g.Run("click Bn_GameData");
+			Assert.Null(typeof(LanguageDataLoad).GetField("_languageChange", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
 		}
 	}
 
@@ -98,8 +103,9 @@ public class JobTests
 			Assert.Equal(11, PlayerPrefs.GetInt(kind + "Lv0"));
 			Assert.True(Clickable(kind + "1") && !Grey(kind + "1"));
 
-			g.Run("hold " + kind + "1 2");
-			Assert.True(PlayerPrefs.GetInt(kind + "Lv1") >= 30);
+			// A tap, then a hold of 2 s: 1 + 4 level-ups of 10, with no second loop left from the tap.
+			g.Run("click " + kind + "1", "hold " + kind + "1 2");
+			Assert.Equal(50, PlayerPrefs.GetInt(kind + "Lv1"));
 		}
 	}
 

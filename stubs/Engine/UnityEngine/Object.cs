@@ -140,6 +140,8 @@ namespace UnityEngine
 
 		public void StartCoroutine(IEnumerator routine) { Runtime.StartCoroutine(this, routine); }
 
+		public void StopAllCoroutines() { Runtime.StopCoroutines(this); }
+
 		internal override void Activated()
 		{
 			if (_awake) return;
