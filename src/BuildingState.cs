@@ -98,11 +98,11 @@ public class BuildingState : MonoBehaviour
         _buildingName = LanguageDataLoad._languageDataLoad._languageDb["TRANS_" + (8 + _buildingNum)];
         // Building n's name is TRANS_(8+n), so TRANS_(7+n) is the previous building's name. The
         // lock hint uses it to name the building that must reach Lv10.
-        string _TRANS_7 = LanguageDataLoad._languageDataLoad._languageDb["TRANS_" + (7 + _buildingNum)];
-        string _TRANS_26 = LanguageDataLoad._languageDataLoad._languageDb["TRANS_26"];
-        string _TRANS_27 = " Lv10 " + LanguageDataLoad._languageDataLoad._languageDb["TRANS_28"] + ")";
-        string _TRANS_60 = LanguageDataLoad._languageDataLoad._languageDb["TRANS_60"];
-        string _TRANS_61 = LanguageDataLoad._languageDataLoad._languageDb["TRANS_61"];
+        string _previousName = LanguageDataLoad._languageDataLoad._languageDb["TRANS_" + (7 + _buildingNum)];
+        string _forLockedMessage = LanguageDataLoad._languageDataLoad._languageDb["TRANS_26"];
+        string _forOpenMessage = " Lv10 " + LanguageDataLoad._languageDataLoad._languageDb["TRANS_28"] + ")";
+        string _gold = LanguageDataLoad._languageDataLoad._languageDb["TRANS_60"];
+        string _second = LanguageDataLoad._languageDataLoad._languageDb["TRANS_61"];
 
         _buildingIcon = BuildingMgr._buildingMgr._buildingIcon[_buildingNum];
         _buildingGetGold = GetGoldCount(_buildingLv);
@@ -111,7 +111,7 @@ public class BuildingState : MonoBehaviour
         if (_buildingLv > 0)
         {
             _labelBuildingName.text = "Lv." + _buildingLv + " ";
-            _labelBuildingInfo.text = _buildingGetGold.ToString("###,#") + " " + _TRANS_60 + " / " + _TRANS_61;
+            _labelBuildingInfo.text = _buildingGetGold.ToString("###,#") + " " + _gold + " / " + _second;
 
             _buildingIcon.SetActive(true);
 
@@ -126,7 +126,7 @@ public class BuildingState : MonoBehaviour
         else
         {
             _labelBuildingName.text = string.Empty;
-            _labelBuildingInfo.text = _TRANS_26;
+            _labelBuildingInfo.text = _forLockedMessage;
 
             _buildingIcon.SetActive(false);
 
@@ -140,7 +140,7 @@ public class BuildingState : MonoBehaviour
                     _slotBg = gameObject.GetComponent<UISprite>();
                     _slotBg.color = new Color(0.5F, 0.5F, 0.5F);
                     gameObject.GetComponent<BoxCollider>().enabled = false;
-                    _labelBuildingInfo.text = _TRANS_26 + "\n" + "(" + _TRANS_7 + _TRANS_27;
+                    _labelBuildingInfo.text = _forLockedMessage + "\n" + "(" + _previousName + _forOpenMessage;
                 }
             }
         }

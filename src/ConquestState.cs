@@ -130,13 +130,10 @@ public class ConquestState : MonoBehaviour
 
         // 번역
         _conquestName = LanguageDataLoad._languageDataLoad._languageDb["TRANS_" + (63 + _conquestNum)];
-        string _TRANS_14 = LanguageDataLoad._languageDataLoad._languageDb["TRANS_" + (14 + _conquestNum)];
-        // Holds the TRANS_27 text, which is shown on locked slots.
-        string _TRANS_26 = LanguageDataLoad._languageDataLoad._languageDb["TRANS_27"];
-        string _TRANS_27 = " Lv10 " + LanguageDataLoad._languageDataLoad._languageDb["TRANS_28"] + ")";
-        string _TRANS_71 = LanguageDataLoad._languageDataLoad._languageDb["TRANS_71"];
-        string _TRANS_69 = LanguageDataLoad._languageDataLoad._languageDb["TRANS_69"];
-        string _TRANS_72 = LanguageDataLoad._languageDataLoad._languageDb["TRANS_72"];
+        string _forLockedMessage = LanguageDataLoad._languageDataLoad._languageDb["TRANS_27"];
+        string _countries = LanguageDataLoad._languageDataLoad._languageDb["TRANS_71"];
+        string _minute = LanguageDataLoad._languageDataLoad._languageDb["TRANS_69"];
+        string _forStartMessage = LanguageDataLoad._languageDataLoad._languageDb["TRANS_72"];
 
         _conquestIcon = ConquestMgr._conquestMgr._conquestIcon[_conquestNum];
         _conquestLvUpGold = LevelupGold(_conquestLv);
@@ -149,7 +146,7 @@ public class ConquestState : MonoBehaviour
         // 레벨이 1이상일 때
         if (_conquestLv > 0)
         {
-            _labelConquestInfo.text = _conquestGetCount.ToString() + " " + _TRANS_71 + "/" + _TRANS_69;
+            _labelConquestInfo.text = _conquestGetCount.ToString() + " " + _countries + "/" + _minute;
 
             _conquestIcon.SetActive(true);
 
@@ -168,7 +165,7 @@ public class ConquestState : MonoBehaviour
         else if (_conquestLv == 0)
         {
             // Level 0 means the slot is open but earns nothing until the first gold level-up.
-            _labelConquestInfo.text = _TRANS_72;
+            _labelConquestInfo.text = _forStartMessage;
 
             _slotBg = gameObject.GetComponent<UISprite>();
             _slotBg.color = new Color(1.0F, 1.0F, 1.0F);
@@ -183,7 +180,7 @@ public class ConquestState : MonoBehaviour
             _slotBg = gameObject.GetComponent<UISprite>();
             _slotBg.color = new Color(0.7F, 0.7F, 0.7F);
 
-            _labelConquestInfo.text = _TRANS_26;
+            _labelConquestInfo.text = _forLockedMessage;
 
             _labelLvupGoldLabel.text = string.Empty;
 
@@ -265,9 +262,7 @@ public class ConquestState : MonoBehaviour
     long LevelupGold(int _level)
     {
         // The level is ignored, so every level costs the same flat price.
-        long _count = _lvUpGold;
-
-        return _count;
+        return _lvUpGold;
     }
 
     void ClickEnabled()

@@ -55,11 +55,11 @@ public class KingdomState : MonoBehaviour {
 
 	void StateReset() {
 		 _kingdomName 			= LanguageDataLoad._languageDataLoad._languageDb[ "TRANS_" + (15 + _kingdomNum)];
-		var _parentState 		= LanguageDataLoad._languageDataLoad._languageDb[ "TRANS_" + (14 + _kingdomNum)];
+		var _previousName 		= LanguageDataLoad._languageDataLoad._languageDb[ "TRANS_" + (14 + _kingdomNum)];
 		var _forLockedMessage 	= LanguageDataLoad._languageDataLoad._languageDb[ "TRANS_27" ];
-		var _forOpenMessage2 	= " Lv10 " + LanguageDataLoad._languageDataLoad._languageDb[ "TRANS_28" ] + ")";
-		var _second 			= LanguageDataLoad._languageDataLoad._languageDb[ "TRANS_60" ];
-		var _minute 			= LanguageDataLoad._languageDataLoad._languageDb[ "TRANS_61" ];
+		var _forOpenMessage 	= " Lv10 " + LanguageDataLoad._languageDataLoad._languageDb[ "TRANS_28" ] + ")";
+		var _gold 				= LanguageDataLoad._languageDataLoad._languageDb[ "TRANS_60" ];
+		var _second 			= LanguageDataLoad._languageDataLoad._languageDb[ "TRANS_61" ];
 
 		_kingdomIcon 		= KingdomMgr._kingdomMgr._kingdomIcon[ _kingdomNum ];
 		_kingdomGetGold 	= GetGoldCount( _kingdomLv );
@@ -68,7 +68,7 @@ public class KingdomState : MonoBehaviour {
 		if ( _kingdomLv > 0 ) {
 			_labelKingdomName.text  = "Lv." + _kingdomLv + " ";
 
-			_labelKingdomInfo.text = _kingdomGetGold.ToString("###,#") +" "+ _second +" / " + _minute;
+			_labelKingdomInfo.text = _kingdomGetGold.ToString("###,#") +" "+ _gold +" / " + _second;
 			_kingdomIcon.SetActive( true );
 
 			if ( !_isGoldGetting ) {
@@ -88,7 +88,7 @@ public class KingdomState : MonoBehaviour {
 					_slotBg.color 	= new Color( 0.5f, 0.5f, 0.5f );
 
 					this.gameObject.GetComponent< BoxCollider >().enabled 	= false;
-					_labelKingdomInfo.text = _forLockedMessage + "\n("+ _parentState + _forOpenMessage2;
+					_labelKingdomInfo.text = _forLockedMessage + "\n("+ _previousName + _forOpenMessage;
 
 
 				}
