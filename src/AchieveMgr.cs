@@ -70,20 +70,20 @@ public class AchieveMgr : MonoBehaviour
 		string dateTimeFormat = "M/d";
 		string NowDateToday = System.DateTime.Now.ToString(dateTimeFormat); // 시스템 날짜 (8/12)
 		
-		bool prManaRefreshCheck = false;
+		bool _isNewDay = false;
 	
 		// 플레이어가 가지고 있는 날짜. 없으면 String.Empty (Null)을 반환한다.
-		string _dailyQuestName = PlayerPrefs.GetString("RecDate");
+		string _recDate = PlayerPrefs.GetString("RecDate");
 
 		// 퀘스트의 마지막 클리어 날짜와 오늘 날짜를 비교한다.
-		if(_dailyQuestName != NowDateToday)
+		if(_recDate != NowDateToday)
 		{		
-			prManaRefreshCheck = true;
+			_isNewDay = true;
 			// 오늘 날짜를 저장한다.
 			TodaySave();
 		}
 		
-		return prManaRefreshCheck;
+		return _isNewDay;
 	}
 	
 	// 오늘 날짜를 저장한다.

@@ -81,21 +81,21 @@ public class LanguageDataLoad : MonoBehaviour {
 	}
 
 	void IsLanguageSupport() {
-		var _notInList = false;
+		var _inList = false;
 		for ( var i = 0; i < _languageKind.Count; i ++ ) {
 			if ( _currentLanguage == _languageKind[ i ] ) {
-				_notInList = true;
+				_inList = true;
 			}
 		}
-		if ( !_notInList ) {
+		if ( !_inList ) {
 			_currentLanguage = "English";
 		}
 
 	}
 
-	void ChangeLanguage( string _cord) {
-		Debug.Log( _cord );
-		switch ( _cord ) {
+	void ChangeLanguage( string _code) {
+		Debug.Log( _code );
+		switch ( _code ) {
 			case ( "en" ):
 				PlayerPrefs.SetString( "CurrentLanguage", "English" );
 				break;

@@ -51,20 +51,20 @@ public class RebirthMgr : MonoBehaviour {
 	void CallRebirthInfo(string _info){
 		
 		// _info must hold "current_next" with one underscore, or the index 1 lookup throws.
-		string _result_A = _info.Split('_')[0];
-		string _result_B = _info.Split('_')[1];
+		string _current = _info.Split('_')[0];
+		string _next = _info.Split('_')[1];
 		
 		if(_rebirthLv <= 1){
 			
-			string _result_A_A = LanguageDataLoad._languageDataLoad._languageDb["TRANS_32"];
-			string _result_A_B = LanguageDataLoad._languageDataLoad._languageDb["TRANS_38"];
-			string _result_A_C = LanguageDataLoad._languageDataLoad._languageDb["TRANS_34"];
+			string _rebirths = LanguageDataLoad._languageDataLoad._languageDb["TRANS_32"];
+			string _goldBonus = LanguageDataLoad._languageDataLoad._languageDb["TRANS_38"];
+			string _none = LanguageDataLoad._languageDataLoad._languageDb["TRANS_34"];
 			
-			_result_A = _result_A_A + " : 0" + "\n" + _result_A_B + " "+ _result_A_C;
+			_current = _rebirths + " : 0" + "\n" + _goldBonus + " "+ _none;
 		}
 		
-		_labelRebirthInfo.text = _result_A;
-		_labelNextRebirthInfo.text = _result_B;
+		_labelRebirthInfo.text = _current;
+		_labelNextRebirthInfo.text = _next;
 		
 		// Shows _rebirthLv-1 icons, so _prestigeIcon needs at least that many entries.
 		for(int i = 0 ; i < _rebirthLv-1 ; i++){

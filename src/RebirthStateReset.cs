@@ -60,12 +60,12 @@ public class RebirthStateReset : MonoBehaviour {
 			}else{
 				
 				// For slots 2–4 a negative value stays as -1, and any other value goes back to 0.
-				int _glodTime = PlayerPrefs.GetInt("ConquestLv" + i.ToString());
+				int _conquestLv = PlayerPrefs.GetInt("ConquestLv" + i.ToString());
 				
-				if(_glodTime >= 0){
+				if(_conquestLv >= 0){
 								
 					PlayerPrefs.SetInt("ConquestLv" + i.ToString() , 0);
-				}else if(_glodTime < 0){
+				}else if(_conquestLv < 0){
 					
 					PlayerPrefs.SetInt("ConquestLv" + i.ToString() , -1);
 				}
