@@ -124,8 +124,6 @@ public class KingdomState : MonoBehaviour {
 	long GetGoldCount( int _level ) {
 		long result = 0;
 
-		result 		= ( _level + _kingdomNum ) * 1000;
-
 		//PassiveSkill
 		long _earnGoldUpP = SystemMgr._systemMgr._allBuffEarnGoldUp;
 		long _levelG = _level;
